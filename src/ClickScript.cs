@@ -33,6 +33,13 @@ public class ClickScript : MonoBehaviour
 	/// </summary>
 	private bool speedBoostCooldown;
 
+	/// <summary>
+	/// The object whose boost began last; only its timer sets the run speed back, so an earlier
+	/// boost ending does not cut a later one short.
+	/// </summary>
+	[NonSerialized]
+	private static ClickScript lastBooster;
+
 	public virtual void Awake()
 	{
 		allAudioSources = Object.FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
@@ -290,7 +297,9 @@ public class ClickScript : MonoBehaviour
 		}
 		else
 		{
-			yield return StartCoroutine(this.ClickThing("Nothing..."));
+			target.charText = "Nothing...";
+			yield return new WaitForSeconds(2.5f);
+			target.charText = string.Empty;
 		}
 	}
 
@@ -325,11 +334,15 @@ public class ClickScript : MonoBehaviour
 			// object.
 			CharacterMotorMovement.RunMultiplier = 2;
 			speedBoostCooldown = true;
+			lastBooster = this;
 			yield return new WaitForSeconds(15f);
-			CharacterMotorMovement.RunMultiplier = 1;
-			// Clears the text even when a resident's name has replaced the boost message in the
-			// meantime.
-			target.charText = string.Empty;
+			if (lastBooster == this)
+			{
+				CharacterMotorMovement.RunMultiplier = 1;
+				// Clears the text even when a resident's name has replaced the boost message in the
+				// meantime.
+				target.charText = string.Empty;
+			}
 			yield return StartCoroutine(this.CooldDown());
 		}
 		else

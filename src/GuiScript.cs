@@ -142,12 +142,12 @@ public class GuiScript : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		// Needs myLight, which stays null when the flashlight object is missing.
-		if (flashLightShowing)
+		// myLight stays null when the flashlight object is missing.
+		if (flashLightShowing && myLight != null)
 		{
 			myLight.intensity = 6;
 		}
-		if (flashLightShowing == false)
+		if (flashLightShowing == false && myLight != null)
 		{
 			myLight.intensity = 0;
 		}

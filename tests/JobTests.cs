@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -44,6 +45,11 @@ public class JobTests
 
 		Program.Command("key 3");
 		Assert.Contains("[group] 10,40", Program.Command("wait 5"));
+
+		// As when the scene has no flashlight: the panel still slides.
+		typeof(GuiScript).GetField("myLight", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Object.FindObjectsOfType(typeof(GuiScript))[0], null);
+		Program.Command("key 3");
+		Assert.Contains("[group] -410,40", Program.Command("wait 3"));
 	}
 
 	[Fact]
@@ -138,7 +144,9 @@ public class JobTests
 		Assert.Contains("Speed is Cooling Down.", Program.Command("click"));
 
 		Program.Command("look Bench");
-		Assert.Contains("Nothing...", Program.Command("click"));
+		shown = Program.Command("click");
+		Assert.Contains("Nothing...", shown);
+		Assert.Contains("run x1", shown);
 
 		Program.Command("look Crate");
 		Program.Command("wait 35");
