@@ -25,7 +25,7 @@ public class ClickScript : MonoBehaviour
 	[NonSerialized]
 	public static bool paused = false;
 
-	private Rigidbody r;
+	private Rigidbody clickedRigidbody;
 
 	/// <summary>
 	/// Per instance, so the cooldown applies only to clicks on this object; another object's boost
@@ -91,9 +91,7 @@ public class ClickScript : MonoBehaviour
 		// or "Nothing..." branches; only the resident branches use it.
 		AudioSource thisGameObjectAudioSource = clickedObject.GetComponent<AudioSource>();
 		
-		
-		object objectClicked2 = objectClicked;
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(objectClicked2, "PaulAndJulia")) 
+		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(objectClicked, "PaulAndJulia")) 
 		{
 			// Pause is chosen by the displayed name, so a label left over from another branch can
 			// route a click here.
@@ -136,7 +134,7 @@ public class ClickScript : MonoBehaviour
 				
 			}
 		}
-		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(objectClicked2, "Mandy")) 
+		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(objectClicked, "Mandy")) 
 		{
 			if (target.charText == "Mandy" && !paused) // Is playing and pausing
 			{
@@ -174,7 +172,7 @@ public class ClickScript : MonoBehaviour
 				}
 			}
 		}
-		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(objectClicked2, "Lee")) 
+		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(objectClicked, "Lee")) 
 		{
 			if (target.charText == "Lee" && !paused) // Is playing and pausing
 			{
@@ -212,7 +210,7 @@ public class ClickScript : MonoBehaviour
 				}
 			}
 		}
-		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(objectClicked2, "Gary")) 
+		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(objectClicked, "Gary")) 
 		{
 			if (target.charText == "Gary" && !paused) // Is playing and pausing
 			{
@@ -250,7 +248,7 @@ public class ClickScript : MonoBehaviour
 				}
 			}
 		}
-		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(objectClicked2, "Charlotte")) 
+		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(objectClicked, "Charlotte")) 
 		{
 			if (target.charText == "Charlotte" && !paused) // Is playing and pausing
 			{
@@ -290,8 +288,8 @@ public class ClickScript : MonoBehaviour
 		}
 		else  if (clickedObject.GetComponent("Rigidbody") != null)
 		{
-			r = (Rigidbody) clickedObject.GetComponent("Rigidbody");
-			r.AddForce(UnityEngine.Random.insideUnitSphere * 450);
+			clickedRigidbody = (Rigidbody) clickedObject.GetComponent("Rigidbody");
+			clickedRigidbody.AddForce(UnityEngine.Random.insideUnitSphere * 450);
 			// Waited on so this coroutine lasts as long as the boost or the cooldown message.
 			yield return StartCoroutine(this.ClickThing("15 seconds speed boost..."));
 		}
@@ -310,12 +308,11 @@ public class ClickScript : MonoBehaviour
 	/// </summary>
 	public static void StopAllAudio()
 	{
-		AudioSource[] cAllAudioSources = allAudioSources as AudioSource[];
-		foreach (AudioSource ua in cAllAudioSources)
+		foreach (AudioSource audioSource in allAudioSources)
 		{
-			if (ua.name != "Ground")
+			if (audioSource.name != "Ground")
 			{
-				ua.Stop();
+				audioSource.Stop();
 			}
 		}
 	}
@@ -343,7 +340,7 @@ public class ClickScript : MonoBehaviour
 				// meantime.
 				target.charText = string.Empty;
 			}
-			yield return StartCoroutine(this.CooldDown());
+			yield return StartCoroutine(this.CoolDown());
 		}
 		else
 		{
@@ -356,7 +353,7 @@ public class ClickScript : MonoBehaviour
 	/// <summary>
 	/// Resets the flag only after the wait, so clicks in those 35 seconds get the cooldown message.
 	/// </summary>
-	public virtual IEnumerator CooldDown()
+	public virtual IEnumerator CoolDown()
 	{
 		yield return new WaitForSeconds(35f);
 		speedBoostCooldown = false;
